@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityEngine.Networking;
+
+/// <summary>
+/// Fetches the current date from a web service so the daily reward does not depend on the device
+/// clock.
+/// </summary>
+public class InternetTime : MonoBehaviour
+{
+    private const string DateTimeService = "https://time-service.example/services/datetime.php";
+    private const float RetryInterval = 120;
+
+    public static float LastUpdated { get; private set; } = -1f;
+
+    private static DateTime updatedDateTime;
+    private static bool isUpdating = false;
+
+    [Header("Test")]
+    [SerializeField]
+    private bool test_useTestDate;
+
+    [SerializeField]
+    private string test_testDate;
+
+
+    public static event Action OnUpdated;
+
+    /*******************************************/
+
+    public static DateTime UpdatedDateTime
+    {
+        get
+        {
+            // Reading the time before any successful fetch throws; callers check LastUpdated
+            // first.
+            if (LastUpdated < 0)
+            {
+                throw new Exception("InternetTime never updated");
+            }
+
+            return updatedDateTime;
+        }
+    }
+
+    public void Awake()
+    {
+        TryUpdateNow();
+    }
+
+    public bool TryUpdateNow()
+    {
+        if (isUpdating)
+        {
+            return false;
+        }
+
+        StartCoroutine(UpdateDateTime());
+        return true;
+    }
+
+    private IEnumerator UpdateDateTime()
+    {
+        isUpdating = true;
+
+        using (UnityWebRequest webRequest = UnityWebRequest.Get(DateTimeService))
+        {
+            yield return webRequest.SendWebRequest();
+
+            // Only network or HTTP failures retry; a body that fails to parse is dropped without a
+            // retry.
+            if (webRequest.isNetworkError || webRequest.isHttpError)
+            {
+                StartCoroutine(RetryUpdate());
+
+                Debug.LogWarningFormat("InternetTime update error: {0}", webRequest.error);
+ }
+            else
+            {
+                bool success = ProcessDateTimeResult(webRequest.downloadHandler.text);
+
+                if (success)
+                {
+                    // Offset by one second so the value is above zero even when a fetch finishes
+                    // at Time.time 0, since the tracker treats values of zero or below as never
+                    // updated.
+                    LastUpdated = Time.time + 1f;
+
+                    OnUpdated?.Invoke();
+                }
+            }
+
+        }
+
+        // Cleared only after the request completes; the scheduled retry waits 120 s, so by then
+        // this flag is already false.
+        isUpdating = false;
+    }
+
+    private IEnumerator RetryUpdate()
+    {
+        yield return new WaitForSecondsRealtime(RetryInterval);
+        TryUpdateNow();
+    }
+
+    private bool ProcessDateTimeResult(string dateTimeResult)
+    {
+        // Parsing uses the device culture, so the accepted date format depends on the phone's
+        // locale.
+        return DateTime.TryParse(dateTimeResult, out updatedDateTime);
+    }
+}
