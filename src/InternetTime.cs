@@ -9,13 +9,15 @@ using UnityEngine.Networking;
 /// </summary>
 public class InternetTime : MonoBehaviour
 {
-    private const string DateTimeService = "https://time-service.example/services/datetime.php";
     private const float RetryInterval = 120;
 
     public static float LastUpdated { get; private set; } = -1f;
 
     private static DateTime updatedDateTime;
     private static bool isUpdating = false;
+
+    [SerializeField]
+    private string dateTimeService = "https://time-service.example/services/datetime.php";
 
     [Header("Test")]
     [SerializeField]
@@ -64,7 +66,16 @@ public class InternetTime : MonoBehaviour
     {
         isUpdating = true;
 
-        using (UnityWebRequest webRequest = UnityWebRequest.Get(DateTimeService))
+        // The test date set in the scene is processed in place of the web request.
+        if (test_useTestDate && ProcessDateTimeResult(test_testDate))
+        {
+            LastUpdated = Time.time + 1f;
+            OnUpdated?.Invoke();
+            isUpdating = false;
+            yield break;
+        }
+
+        using (UnityWebRequest webRequest = UnityWebRequest.Get(dateTimeService))
         {
             yield return webRequest.SendWebRequest();
 

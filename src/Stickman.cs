@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Stickman : MonoBehaviour
+{
+    public bool DiedFlag { get; private set; }
+
+    public void Die()
+    {
+        DiedFlag = true;
+    }
+}

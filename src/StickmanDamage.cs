@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class StickmanDamage
+{
+    public double amount;
+    public bool notCountInDamageRate;
+}
