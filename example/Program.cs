@@ -88,7 +88,8 @@ public static class Program
                 object[] arguments = method.GetParameters().Select((p, i) => Convert.ChangeType(words[i + 2], p.ParameterType, CultureInfo.InvariantCulture)).ToArray();
                 try
                 {
-                    method.Invoke(component, arguments);
+                    object result = method.Invoke(component, arguments);
+                    Console.Write(method.ReturnType == typeof(void) ? "" : result + Environment.NewLine);
                 }
                 catch (TargetInvocationException e)
                 {
