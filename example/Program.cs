@@ -20,14 +20,10 @@ public static class Program
         {
             Application.persistentDataPath = Path.GetFullPath(args[data + 1]);
         }
-        if (args.Contains("--notch"))
-        {
-            Screen.safeArea = new Rect(0, 0, Screen.width, Screen.height - 80);
-        }
 
         using (var dateService = new DateService(Scene.FreePort()))
         {
-            GameObject scene = Scene.Build(dateService.Url, date >= 0 ? args[date + 1] : null);
+            GameObject scene = Scene.Build(dateService.Url, date >= 0 ? args[date + 1] : null, args.Contains("--notch"));
             EngineLoop.Step(FrameTime);
 
             string line;
