@@ -21,6 +21,7 @@ public class JobTests
         Assert.Contains("Build mark: example", Logs);
         Assert.True(Entry.Instance.IsFirstLaunch);
         long installTime = Data.InstallTime;
+        Assert.True(installTime > 0);
         EngineLoop.Quit();
 
         Launch(save);
@@ -212,12 +213,18 @@ public class JobTests
     }
 
     [Fact]
-    public void ButtonsSendTheirEvents()
+    public void TenjinTestEventIsSent()
     {
         Launch(NewSaveFolder());
         Program.Press("SendTenjinCustomTestEvent", "SendTestEvent");
-        Program.Press("ShowIDFA", "Log");
         Assert.Contains("Tenjin event: Test", Logs);
+    }
+
+    [Fact]
+    public void AdvertisingIdIsLogged()
+    {
+        Launch(NewSaveFolder());
+        Program.Press("ShowIDFA", "Log");
         Assert.Matches("^Android Advertising ID: .{36}$", Logs.Last());
     }
 
