@@ -35,7 +35,7 @@ public class JobTests
         string save = NewSaveFolder();
         Launch(save, "2026-12-14");
         Assert.Equal(DailyRewardStatus.Collected, DailyRewardTracker.Status);
-        EngineLoop.Quit();
+        EngineLoop.Focus(false);
 
         GameObject scene = Launch(save, "2026-12-15");
         Program.Press("DailyRewardPopup", "SetActive", "true");
