@@ -13,7 +13,7 @@ public class AdsSwitcher : MonoBehaviour
 
     public void Switch()
     {
-        FMod.Ads.EnableInterAndBanner = true;
+        FMod.Ads.EnableInterAndBanner = !FMod.Ads.EnableInterAndBanner;
         UpdateText();
     }
 

@@ -104,8 +104,8 @@ public class InternetTime : MonoBehaviour
 
         }
 
-        // Cleared only after the request completes; the scheduled retry waits 120 s, so by then
-        // this flag is already false.
+        // Cleared after the request completes, or at destroy; the scheduled retry waits 120 s, so
+        // by then this flag is already false.
         isUpdating = false;
     }
 
@@ -119,6 +119,17 @@ public class InternetTime : MonoBehaviour
     {
         // Parsing uses the device culture, so the accepted date format depends on the phone's
         // locale.
-        return DateTime.TryParse(dateTimeResult, out updatedDateTime);
+        bool success = DateTime.TryParse(dateTimeResult, out DateTime parsed);
+        if (success)
+        {
+            updatedDateTime = parsed;
+        }
+        return success;
+    }
+
+    public void OnDestroy()
+    {
+        // A request in flight stops with this component; the next one may start.
+        isUpdating = false;
     }
 }

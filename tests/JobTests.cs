@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Net;
 using Assets.SimpleAndroidNotifications;
 using FMod;
 using UnityEngine;
@@ -69,13 +70,35 @@ public class JobTests
     }
 
     [Fact]
-    public void InternetTimeComesFromTheDateService()
+    public void InternetTimeComesFromTheDateServiceAndAfterABadAnswerOrASceneChange()
     {
-        using (var service = new DateService(Scene.FreePort()))
+        int port = Scene.FreePort();
+        string url = $"http://127.0.0.1:{port}/";
+        using (new DateService(port))
         {
-            Launch(NewSaveFolder(), null, service.Url);
+            Launch(NewSaveFolder(), null, url);
             WaitUntil(() => InternetTime.LastUpdated > 0);
             Assert.Equal(DateTime.Now.Date, InternetTime.UpdatedDateTime.Date);
+        }
+
+        // The next answer's body does not parse; the one after it is never answered.
+        var answers = new HttpListener();
+        answers.Prefixes.Add(url);
+        answers.Start();
+        answers.GetContextAsync().ContinueWith(request => request.Result.Response.Close());
+        InternetTime time = GameObject.Find("InternetTime").GetComponent<InternetTime>();
+        Assert.True(time.TryUpdateNow());
+        bool fetchedAgain = false;
+        WaitUntil(() => fetchedAgain |= time.TryUpdateNow());
+        Assert.Equal(DateTime.Now.Date, InternetTime.UpdatedDateTime.Date);
+
+        UnityEngine.Object.Destroy(GameObject.Find("Scene"));
+        answers.Close();
+        float lastUpdated = InternetTime.LastUpdated;
+        using (new DateService(port))
+        {
+            Scene.Build(url, null, false);
+            WaitUntil(() => InternetTime.LastUpdated > lastUpdated);
         }
     }
 
@@ -130,6 +153,8 @@ public class JobTests
         Program.Press("AdsSwitcher", "Switch");
         Assert.Contains("AdsText \"Ads: True\"", Screen(scene));
         Assert.Contains("Appodeal: banner shown at the top", Logs);
+        Program.Press("AdsSwitcher", "Switch");
+        Assert.Contains("AdsText \"Ads: False\"", Screen(scene));
     }
 
     [Fact]
