@@ -36,10 +36,10 @@ namespace FMod
             switch (position)
             {
                 case BannerAdsPosition.Top:
-                    yAxisPositionCode = 0x10; // Appodeal.BANNER_TOP
+                    yAxisPositionCode = Appodeal.BANNER_TOP;
                     break;
                 case BannerAdsPosition.Bottom:
-                    yAxisPositionCode = 0x8; // Appodeal.BANNER_BOTTOM;
+                    yAxisPositionCode = Appodeal.BANNER_BOTTOM;
                     break;
                 default:
                     // Any position other than Top or Bottom throws instead of showing a banner.
@@ -51,7 +51,7 @@ namespace FMod
         public void Hide()
         {
             showing = false;
-            Appodeal.hide(0x4); // Appodeal.BANNER;
+            Appodeal.hide(Appodeal.BANNER);
         }
 
         private bool isLoaded;
