@@ -29,7 +29,7 @@ public class AppLifeTimeDisplayer : ValueDisplayer<long>
     protected override bool IsDifferentValue(long oldValue, long newValue)
     {
         // 60000 ticks is 6 ms, so the text refreshes almost every frame.
-        return (float)(newValue - oldValue) > 60000;
+        return newValue - oldValue > 60000;
     }
 
     protected override long GetCurrentValue()

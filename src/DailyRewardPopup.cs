@@ -76,7 +76,7 @@ public class DailyRewardPopup : MonoBehaviour
 
         if (effectObject != null)
         {
-            Component instance = (Component)Entry.Instance.GeneralPool.TakeInstance(effectObject.PrototypeId, true);
+            Component instance = Entry.Instance.GeneralPool.TakeInstance(effectObject.PrototypeId, true);
             instance.transform.SetParent(effectParent, false);
             instance.transform.position = rewardItem.EffectCenter.position;
             instance.gameObject.SetActiveExtend(true);
