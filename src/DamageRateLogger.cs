@@ -95,10 +95,10 @@ public class DamageRateLogger : MonoBehaviour
 
 
 
-    private void StickmanManager_OnTakeDamage(StickmanDamage damamageInfo, double takenDamage)
+    private void StickmanManager_OnTakeDamage(StickmanDamage damageInfo, double takenDamage)
     {
         currentSamplePointDamage
-            += damamageInfo.notCountInDamageRate ? 0 : damamageInfo.amount;
+            += damageInfo.notCountInDamageRate ? 0 : damageInfo.amount;
     }
 
     private void AddSamplePoint(double damage)

@@ -74,10 +74,10 @@ public class StickmanDetachController : MonoBehaviour
             return;
         }
 
-        var character = GD.Weighter.PickOne(detachables);
+        var detachable = GD.Weighter.PickOne(detachables);
         // Removed so the same part is never picked twice.
-        detachables.Remove(character);
+        detachables.Remove(detachable);
 
-        character.Detach();
+        detachable.Detach();
     }
 }
