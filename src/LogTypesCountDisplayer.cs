@@ -30,7 +30,7 @@ public class LogTypesCountDisplayer : MonoBehaviour
     private void UpdateCount()
     {
         string format = "{0} - {1} - {2} - {3} - {4}";
-        // The 99 argument is passed to every count; what it limits depends on Reporter.
+        // A count above 99 shows as "99+".
         text.text = string.Format(format,
             Reporter.GetLogTypeCount(LogType.Exception, 99),
             Reporter.GetLogTypeCount(LogType.Error, 99),

@@ -26,7 +26,7 @@ namespace MELVANIA {
 		}
 		
 		public void OnTapped () {
-			// The false argument's meaning comes from SocialButtonController.
+			// Not verbose: a failed login is not logged.
 			SocialButtonController.TryLoginToFacebook( false );
 		}
 		
